@@ -206,8 +206,15 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Every frame goes through Game; the tutorial overlay is switched off at its top.
-        Game();
+        // The tutorial stage (level 1, whose overlay Start shows) takes only the tutorial's moves.
+        if (stageLevel == 1)
+        {
+            Tutorial();
+        }
+        else
+        {
+            Game();
+        }
     }
 
     // チュートリアルステージの処理.
@@ -680,21 +687,7 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetString("PreviousScene", "MainGame");
 
         // 難易度に応じて遷移先を変える.
-        if (stageDifficulty == "Easy")
-        {
-            // EasyStageSelectに遷移
-            SceneManager.LoadScene("EasyStageSelect");
-        }
-        else if (stageDifficulty == "Hard")
-        {
-            // HardStageSelectに遷移
-            SceneManager.LoadScene("HardStageSelect");
-        }
-        else if (stageDifficulty == "Mania")
-        {
-            // ManiaStageSelectに遷移
-            SceneManager.LoadScene("ManiaStageSelect");
-        }
+        SceneManager.LoadScene(stageDifficulty + "StageSelect");
     }
 
     // リセットボタンがクリックされたとき.
@@ -787,9 +780,17 @@ public class GameManager : MonoBehaviour
         }
     }
 
+    // 広告を表示できなかったとき.
     public void ShowFailedText()
     {
-
+        // 失敗テキストを表示して, フェードアウト後に非表示.
+        rewardFailedText.gameObject.SetActive(true);
+        iTween.ValueTo(gameObject, iTween.Hash("from", 1f, "to", 0f,
+                                                          "time", 1f,
+                                                          "delay", 1f,
+                                                          "onupdate", "RewardFailedText_Alpha",
+                                                          "oncomplete", "RewardFailedText_ActiveFalse"
+                                                          ));
     }
     /// <summary>
     /// Sets the alpha of the failure text while the rest of its colour stays as it is.

@@ -235,6 +235,7 @@ public class LevelSelectManager : MonoBehaviour {
 	private void StageSelectButtonZoomOut(){
 		// Reverse of StageSelectButtonZoomIn. Home loads from the camera tween's oncomplete.
 		if(inputPossible){
+			inputPossible = false;
 			float time = 0.6f;
 
 			// 新バージョン
@@ -320,12 +321,12 @@ public class LevelSelectManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The default "Easy" matches no button tier, so a missing key returns null. If several blocks
-	/// match, the last one wins.
+	/// A missing key falls back to "EasyA", as in GameManager. If several blocks match, the last one
+	/// wins.
 	/// </summary>
 	private GameObject GetCurrentStageBlock(){
 		GameObject currnetBlock = null;
-		string difficulty = PlayerPrefs.GetString("Difficulty", "Easy");
+		string difficulty = PlayerPrefs.GetString("Difficulty", "EasyA");
 		int stageLevel = PlayerPrefs.GetInt("Level", 1);
 
 		for(int i=0; i<levelButtons.Count; i++){

@@ -19,12 +19,10 @@ public class StageSelect : MonoBehaviour {
     }
 
     /// <summary>
-    /// Always stores "Hard", overwriting whatever SetDifficulty stored.
+    /// Plays the given level of the tier that SetDifficulty stored.
     /// </summary>
     public void LoadGame(int stageLevel)
     {
-		PlayerPrefs.SetString("Difficulty", "Hard");
-
 		PlayerPrefs.SetInt("Level", stageLevel);
 
 		SceneManager.LoadScene("MainGame");
