@@ -93,8 +93,15 @@ public class JobTests
     [Fact]
     public void Job05_HomeButtonZoomsOutToHome()
     {
-        Play.StageSelect("ManiaB");
-        Commands.Click("Home");
+        Play.StageSelect("ManiaB", "ManiaA25");
+        AudioSource buttonSound = Play.Named("ButtonSound").GetComponent<AudioSource>();
+        Play.One<LevelSelectManager>().Home_Button();
+        Host.Frame(false, Commands.Centre);
+        Assert.NotNull(Play.Named("MoreGames"));
+        // ズーム中のタップは受け付けない.
+        Play.Press(Play.Button(1).gameObject);
+        Assert.False(buttonSound.isPlaying);
+        Commands.Wait(1f);
         Assert.Equal("Home", Host.sceneName);
     }
 
@@ -180,6 +187,9 @@ public class JobTests
         Assert.Equal("1,0", Play.Piece());
         Play.Swipe(Play.Up);
         Assert.Equal("1,1", Play.Piece());
+        Play.Swipe(Play.Up);
+        Play.Swipe(Play.Right);
+        Assert.Equal("Clear", PlayerPrefs.GetString("Clear_EasyA1", ""));
     }
 
     [Fact]
