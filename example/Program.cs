@@ -84,7 +84,7 @@ public static class Program
         {
             if (Find<Transform>().Any(t => t.name == name))
             {
-                text.Append(name + " shown\n");
+                text.Append(name + " shown" + (name == "RewardFailedText" ? " (alpha " + Find<GameManager>()[0].rewardFailedText.color.a.ToString("0.00") + ")" : "") + "\n");
             }
         }
         text.Append("hint button: " + Find<HintButton>()[0].GetComponent<Image>().sprite.name + "\n");

@@ -17,7 +17,7 @@ public class Block : MonoBehaviour
     private Text hintText;
 
     // 登場アニメーション中かどうか.
-    private bool animation;
+    private bool animationPlaying;
 
     // ヒント番号を設定.
     public void SetHintNunber(int hintNumber)
@@ -38,7 +38,7 @@ public class Block : MonoBehaviour
     {
         Vector3 place = transform.position;
         transform.position = new Vector3(place.x, place.y, place.z + startZ);
-        animation = true;
+        animationPlaying = true;
         iTween.MoveTo(gameObject, iTween.Hash("position", place,
                                               "time", Mathf.Abs(startZ) / speed,
                                               "delay", delay,
@@ -48,13 +48,13 @@ public class Block : MonoBehaviour
 
     private void SetAnimationEnd()
     {
-        animation = false;
+        animationPlaying = false;
     }
 
     // 登場アニメーションが終わっているか.
     public bool AnimationEnd()
     {
-        return !animation;
+        return !animationPlaying;
     }
 
     // true で半透明にして乗れなくする, false で元に戻す.

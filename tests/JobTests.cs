@@ -34,25 +34,18 @@ public class JobTests
     public void Job02_SoundSwitchesPreferenceMuteSpriteAndButtonSound()
     {
         Play.Fresh();
-        Commands.Begin("Home");
-        Commands.Click("Sound");
-        Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
-        Assert.True(Play.Named("Music").GetComponent<AudioSource>().mute);
-        Assert.Equal("sound_off", Play.One<SoundButton>().GetComponent<Image>().sprite.name);
-        Commands.Click("EasyA");
-        AudioSource buttonSound = Play.Named("ButtonSound").GetComponent<AudioSource>();
-        Commands.Tap("Stage1");
-        Assert.False(buttonSound.isPlaying);
-
-        Commands.Begin("Home");
-        Commands.Click("Sound");
-        Assert.Equal(1, PlayerPrefs.GetInt("Sound", 0));
-        Assert.False(Play.Named("Music").GetComponent<AudioSource>().mute);
-        Assert.Equal("sound_on", Play.One<SoundButton>().GetComponent<Image>().sprite.name);
-        Commands.Click("EasyA");
-        buttonSound = Play.Named("ButtonSound").GetComponent<AudioSource>();
-        Commands.Tap("Stage1");
-        Assert.True(buttonSound.isPlaying);
+        foreach ((int sound, string sprite) in new[] { (0, "sound_off"), (1, "sound_on") })
+        {
+            Commands.Begin("Home");
+            Commands.Click("Sound");
+            Assert.Equal(sound, PlayerPrefs.GetInt("Sound", -1));
+            Assert.Equal(sound == 0, Play.Named("Music").GetComponent<AudioSource>().mute);
+            Assert.Equal(sprite, Play.One<SoundButton>().GetComponent<Image>().sprite.name);
+            Commands.Click("EasyA");
+            AudioSource buttonSound = Play.Named("ButtonSound").GetComponent<AudioSource>();
+            Commands.Tap("Stage1");
+            Assert.Equal(sound == 1, buttonSound.isPlaying);
+        }
     }
 
     [Fact]

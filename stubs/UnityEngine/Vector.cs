@@ -52,8 +52,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector3 v && this == v;
 
         public override int GetHashCode() => (x, y, z).GetHashCode();
-
-        public override string ToString() => "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
     }
 
     public struct Quaternion
