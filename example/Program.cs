@@ -29,7 +29,7 @@ public static class Program
         }
     }
 
-    public static string Show()
+    private static string Show()
     {
         StringBuilder text = new StringBuilder("== " + Host.sceneName + " ==\n");
         if (Host.sceneName == "Home")
