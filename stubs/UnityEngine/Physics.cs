@@ -59,12 +59,12 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
-            foreach (GameObject obj in Host.objects.Where(o => o.activeInHierarchy && o.GetComponent<BoxCollider>() != null))
+            foreach (BoxCollider collider in Object.FindObjectsOfType<BoxCollider>())
             {
                 float enter = 0f;
                 float exit = nearest;
-                Vector3 center = obj.transform.position;
-                Vector3 size = obj.transform.lossyScale;
+                Vector3 center = collider.transform.position;
+                Vector3 size = collider.transform.lossyScale;
                 for (int axis = 0; axis < 3 && enter <= exit; axis++)
                 {
                     float half = Mathf.Abs(size[axis]) / 2f;
@@ -81,7 +81,7 @@ namespace UnityEngine
                 if (enter <= exit)
                 {
                     nearest = enter;
-                    hitInfo.collider = obj.GetComponent<BoxCollider>();
+                    hitInfo.collider = collider;
                 }
             }
             return hitInfo.collider != null;
