@@ -289,12 +289,12 @@ public class GameManager : MonoBehaviour
                             break;
                     }
                     
+                }
 
-                    // 移動後、クリア判定.
-                    if (Stage.ActiveBlockNum() == 1)
-                    {   // クリアしていたらクリア演出.
-                        gameState = GameState.ClearGame;
-                    }
+                // 移動後、クリア判定.
+                if (Stage.ActiveBlockNum() == 1)
+                {   // クリアしていたらクリア演出.
+                    gameState = GameState.ClearGame;
                 }
                 break;
             // ゲームクリア.
@@ -344,12 +344,12 @@ public class GameManager : MonoBehaviour
                             Stage.PlayerMove("Right");
                             break;
                     }
+                }
 
-                    // 移動後、クリア判定.
-                    if (Stage.ActiveBlockNum() == 1)
-                    {   // クリアしていたらクリア演出.
-                        gameState = GameState.ClearGame;
-                    }
+                // 移動後、クリア判定.
+                if (Stage.ActiveBlockNum() == 1)
+                {   // クリアしていたらクリア演出.
+                    gameState = GameState.ClearGame;
                 }
                 break;
             // ゲームクリア.

@@ -156,12 +156,13 @@ public class JobTests
         Play.Stage("EasyA", 2);
         Commands.Click("Right");
         Assert.Equal("1,2", Play.Piece());
-        Commands.Click("Down");
-        Assert.Equal("1,1", Play.Piece());
-        Commands.Click("Left");
-        Assert.Equal("0,1", Play.Piece());
-        Commands.Click("Up");
-        Assert.Equal("0,1", Play.Piece());
+        foreach (string button in new[] { "Right", "Down", "Left", "Left", "Up" })
+        {
+            Commands.Click(button);
+        }
+        Assert.Equal("0,2", Play.Piece());
+        Assert.NotNull(Play.Named("ClearImage"));
+        Assert.Equal("Clear", PlayerPrefs.GetString("Clear_EasyA2", ""));
     }
 
     [Fact]
