@@ -69,10 +69,18 @@ public static class Commands
             System.Console.WriteLine("No " + name + " is shown.");
             return;
         }
+        Press(target);
+        Wait(settle);
+    }
+
+    /// <summary>
+    /// One frame pressed on the object's place, one released.
+    /// </summary>
+    public static void Press(GameObject target)
+    {
         Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
         Host.Frame(true, point);
         Host.Frame(false, point);
-        Wait(settle);
     }
 
     /// <summary>

@@ -67,15 +67,15 @@ public class JobTests
     {
         Play.StageSelect("HardB", "HardB6");
         AudioSource buttonSound = Play.Named("ButtonSound").GetComponent<AudioSource>();
-        Play.Press(Play.Button(9).gameObject);
+        Commands.Press(Play.Button(9).gameObject);
         Assert.False(buttonSound.isPlaying);
         Assert.Equal("locked", Program.State(Play.Button(9)));
 
-        Play.Press(Play.Button(7).gameObject);
+        Commands.Press(Play.Button(7).gameObject);
         Assert.True(buttonSound.isPlaying);
         Assert.Equal(Scenes.OpenClick.b, Play.Button(7).GetComponent<Renderer>().material.color.b, 3);
         // ズーム中のタップは受け付けない.
-        Play.Press(Play.Button(8).gameObject);
+        Commands.Press(Play.Button(8).gameObject);
         Commands.Wait(1f);
         Assert.Equal("MainGame", Host.sceneName);
         Assert.Equal("HardB", PlayerPrefs.GetString("Difficulty", ""));
@@ -92,7 +92,7 @@ public class JobTests
         Host.Frame(false, Commands.Centre);
         Assert.NotNull(Play.Named("MoreGames"));
         // ズーム中のタップは受け付けない.
-        Play.Press(Play.Button(1).gameObject);
+        Commands.Press(Play.Button(1).gameObject);
         Assert.False(buttonSound.isPlaying);
         Commands.Wait(1f);
         Assert.Equal("Home", Host.sceneName);

@@ -85,16 +85,6 @@ static class Play
     }
 
     /// <summary>
-    /// One frame pressed on the object's place, one released.
-    /// </summary>
-    public static void Press(GameObject target)
-    {
-        Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
-        Host.Frame(true, point);
-        Host.Frame(false, point);
-    }
-
-    /// <summary>
     /// What the console printed while the action ran.
     /// </summary>
     public static string Output(System.Action action)
