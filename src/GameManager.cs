@@ -124,30 +124,30 @@ public class GameManager : MonoBehaviour
         stageLevel = PlayerPrefs.GetInt("Level",1);
         // Shown stage number is a running count over the six tiers of 25 levels each, e.g. HardA
         // level 7 gives 50 + 7 = 57. An unknown tier leaves "0".
-        string difficulty = "0";
+        string stageNumber = "0";
         if (stageDifficulty == "EasyA")
         {
-            difficulty = stageLevel.ToString();
+            stageNumber = stageLevel.ToString();
         }
         else if (stageDifficulty == "EasyB" )
         {
-            difficulty = (25 + stageLevel).ToString();
+            stageNumber = (25 + stageLevel).ToString();
         }
         else if (stageDifficulty == "HardA")
         {
-            difficulty = (50 + stageLevel).ToString();
+            stageNumber = (50 + stageLevel).ToString();
         }
         else if (stageDifficulty == "HardB")
         {
-            difficulty = (75 + stageLevel).ToString();
+            stageNumber = (75 + stageLevel).ToString();
         }
         else if (stageDifficulty == "ManiaA")
         {
-            difficulty = (100 + stageLevel).ToString();
+            stageNumber = (100 + stageLevel).ToString();
         }
         else if (stageDifficulty == "ManiaB")
         {
-            difficulty = (125 + stageLevel).ToString();
+            stageNumber = (125 + stageLevel).ToString();
         }
 
         // 遷移操作取得.
@@ -199,7 +199,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            stageLevelText.text = difficulty;
+            stageLevelText.text = stageNumber;
         }
     }
 
@@ -382,7 +382,7 @@ public class GameManager : MonoBehaviour
             timer = 0f;
 
             // save touch start position.
-            touchStartPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
+            touchStartPos = Input.mousePosition;
             // mark as fast touch.
             fastTouch = true;
         }
@@ -393,7 +393,7 @@ public class GameManager : MonoBehaviour
             if (touchEndPos == new Vector3(0f, 0f, 0f))
             {
                 // flick may be enable. confirm.
-                Vector3 tempPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
+                Vector3 tempPos = Input.mousePosition;
                 Vector2 tempMagnitude = (new Vector2(tempPos.x, tempPos.y) - new Vector2(touchStartPos.x, touchStartPos.y));
                 if (tempMagnitude.magnitude >= flickMagnitude)
                 {   // flick. 
@@ -410,11 +410,10 @@ public class GameManager : MonoBehaviour
             else if (timer > flickTime)
             {   // flick accepted.
                 // update flick end position.
-                Vector3 tempPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
+                Vector3 tempPos = Input.mousePosition;
                 // Distance is measured from the last accepted end point, so holding still repeats
                 // the same direction.
                 Vector2 tempMagnitude = (new Vector2(tempPos.x, tempPos.y) - new Vector2(touchEndPos.x, touchEndPos.y));
-                ControlKey ck = SetControlKey(touchEndPos, tempPos);
                 if (tempMagnitude.magnitude >= flickMagnitude)
                 {
                     // The start shifts to the old end, so the direction of the next move follows
@@ -798,12 +797,12 @@ public class GameManager : MonoBehaviour
     private void RewardFailedText_Alpha(float alpha)
     {
         // 色取得.
-        float r = rewardFailedText.GetComponent<Text>().color.r;
-        float g = rewardFailedText.GetComponent<Text>().color.g;
-        float b = rewardFailedText.GetComponent<Text>().color.b;
+        float r = rewardFailedText.color.r;
+        float g = rewardFailedText.color.g;
+        float b = rewardFailedText.color.b;
 
         // 色変更（aは引数から）.
-        rewardFailedText.GetComponent<Text>().color = new Color(r, g, b, alpha);
+        rewardFailedText.color = new Color(r, g, b, alpha);
     }
 
     /// <summary>
@@ -813,9 +812,9 @@ public class GameManager : MonoBehaviour
     {
         rewardFailedText.gameObject.SetActive(false);
         // 色取得.
-        float r = rewardFailedText.GetComponent<Text>().color.r;
-        float g = rewardFailedText.GetComponent<Text>().color.g;
-        float b = rewardFailedText.GetComponent<Text>().color.b;
-        rewardFailedText.GetComponent<Text>().color = new Color(r, g, b, 1f);
+        float r = rewardFailedText.color.r;
+        float g = rewardFailedText.color.g;
+        float b = rewardFailedText.color.b;
+        rewardFailedText.color = new Color(r, g, b, 1f);
     }
 }
