@@ -81,21 +81,21 @@ public class StageManager : MonoBehaviour {
 			stage_H = int.Parse(reader.ReadLine());
 			
 			// stage_Hの数の分だけ一行ずつ読み込む.
-			string temp2 = null;
+			string stageText = null;
 			for (int i = 0; i < stage_H; i++) {
 				
 				// 一行読み込み tempに格納.
 				string temp = reader.ReadLine();
 				// Rows are joined with no separator, so each row line has to end with a comma or
 				// space. Otherwise its last cell merges with the first cell of the next row.
-				temp2 += temp;
+				stageText += temp;
 			}
 			// 文字列中のいらない文字($カンマや改行コードなど)を認識して取り除く.
 			// これらの文字を認識して要素を分割する.
 			string[] delimiter = { ",", " ", "\r\n", "\n", "\r"};
 
-			// 上記の処理が行われた temp2 をdelimiterで区切って stageData 配列に格納.
-            stageData = temp2.Split(delimiter, System.StringSplitOptions.RemoveEmptyEntries);
+			// 上記の処理が行われた stageText をdelimiterで区切って stageData 配列に格納.
+            stageData = stageText.Split(delimiter, System.StringSplitOptions.RemoveEmptyEntries);
 			
 			//*************************************
 
@@ -103,18 +103,18 @@ public class StageManager : MonoBehaviour {
 			maxHintNum = int.Parse(reader.ReadLine());
 
             // stage_Hの数の分だけ一行ずつ読み込む.
-            string temp3 = null;
+            string hintText = null;
             for (int i = 0; i < stage_H; i++)
             {
                 // 一行読み込み tempに格納.
                 string temp = reader.ReadLine();
-                temp3 += temp;
+                hintText += temp;
             }
             // 文字列中のいらない文字($カンマや改行コードなど)を認識して取り除く.
             // これらの文字を認識して要素を分割する.
             string[] hintDelimiter = { ",", " ", "\r\n", "\n", "\r" };
-            // 上記の処理が行われた temp3 をhintDelimiterで区切って hintData 配列に格納.
-            hintData = temp3.Split(hintDelimiter, System.StringSplitOptions.RemoveEmptyEntries);
+            // 上記の処理が行われた hintText をhintDelimiterで区切って hintData 配列に格納.
+            hintData = hintText.Split(hintDelimiter, System.StringSplitOptions.RemoveEmptyEntries);
         }
         //*************************************
     }
@@ -124,14 +124,14 @@ public class StageManager : MonoBehaviour {
     private void InstantiateBlocks() {
 		// Cell pitch in local units. The base offset centres the grid, e.g. stage_W = 5 gives a
 		// left edge of -1.09 * 2 = -2.18.
-		const float li = 1.09f;
+		const float blockInterval = 1.09f;
 
         // 生成基準位置
         Vector3 baseInstantiatePos;
 
-        float LeftInstantiatePos_x = -li*(stage_W/2f - 0.5f);
-        float LeftInstantiatePos_y = -li*(stage_H/2f - 0.5f);
-		float LeftInstantiatePos_z = 1.0f*(-2f);
+        float LeftInstantiatePos_x = -blockInterval*(stage_W/2f - 0.5f);
+        float LeftInstantiatePos_y = -blockInterval*(stage_H/2f - 0.5f);
+		float LeftInstantiatePos_z = -2f;
         baseInstantiatePos = new Vector3(LeftInstantiatePos_x, LeftInstantiatePos_y, LeftInstantiatePos_z);
 
 		Vector3 placePos;
@@ -150,8 +150,8 @@ public class StageManager : MonoBehaviour {
 			for (int j = 0; j < stage_W; ++j) {
 				
 				// 基準位置から離す量を算出.
-                x = li * j;
-                y = li * i;
+                x = blockInterval * j;
+                y = blockInterval * i;
                 z = block_a.transform.localScale.z / 2;
 				placePos = new Vector3(x, y, z);
 				
