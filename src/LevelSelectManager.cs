@@ -77,9 +77,8 @@ public class LevelSelectManager : MonoBehaviour {
 			// A press selects the block and gives feedback; the release starts the zoom. The
 			// release is not raycast again, so releasing anywhere enters the pressed stage.
 			if(Input.GetMouseButtonDown(0)){
-				Ray ray = new Ray();
-				RaycastHit hit = new RaycastHit();
-				ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+				RaycastHit hit;
 
 				if(Physics.Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity)){
 					// オブジェクトにヒットし、そのオブジェクトがLevelButtonならば、押せる
@@ -262,10 +261,10 @@ public class LevelSelectManager : MonoBehaviour {
 
 			// Alpha is set to 0 before activating, so the image fades in from invisible rather
 			// than showing at full.
-			float r = this.difNumImage.GetComponent<SpriteRenderer>().color.r;
-			float g = this.difNumImage.GetComponent<SpriteRenderer>().color.g;
-			float b = this.difNumImage.GetComponent<SpriteRenderer>().color.b;
-			this.difNumImage.GetComponent<SpriteRenderer>().color = new Color(r,g,b,0);
+			float r = difNumImage.color.r;
+			float g = difNumImage.color.g;
+			float b = difNumImage.color.b;
+			difNumImage.color = new Color(r,g,b,0);
 
 			// difNumみせる
 			difNumImage.gameObject.SetActive(true);
@@ -294,10 +293,10 @@ public class LevelSelectManager : MonoBehaviour {
 	}
 
 	private void DifNumImage_Alpha(float alpha){
-		float r = difNumImage.GetComponent<SpriteRenderer>().color.r;
-		float g = difNumImage.GetComponent<SpriteRenderer>().color.g;
-		float b = difNumImage.GetComponent<SpriteRenderer>().color.b;
-		this.difNumImage.GetComponent<SpriteRenderer>().color = new Color(r,g,b,alpha);
+		float r = difNumImage.color.r;
+		float g = difNumImage.color.g;
+		float b = difNumImage.color.b;
+		difNumImage.color = new Color(r,g,b,alpha);
 	}
 
 	/// <summary>
@@ -317,7 +316,7 @@ public class LevelSelectManager : MonoBehaviour {
 	}
 
 	private void SetValue_Camera(float size){
-		mainCamera.GetComponent<Camera>().orthographicSize = size;
+		mainCamera.orthographicSize = size;
 	}
 
 	/// <summary>
